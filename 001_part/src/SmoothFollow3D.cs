@@ -1,0 +1,45 @@
+using System;
+using UnityEngine;
+[Serializable]
+public partial class SmoothFollow3D : MonoBehaviour
+{
+	public SmoothFollow3D()
+	{
+		distance = 3f;
+		height = 3f;
+		damping = 5f;
+		smoothRotation = true;
+		rotationDamping = 10f;
+	}
+
+	public virtual void Start()
+	{
+		// Start forces smooth mode, overriding the serialized value.
+		smoothRotation = true;
+	}
+
+	public virtual void LateUpdate()
+	{
+		object obj = null;
+		if (smoothRotation)
+		{
+			obj = target.TransformPoint(0f, height, -distance);
+			// Lerp factor is deltaTime*damping; at 60 fps with damping 5 that is about 0.083, so
+			// each frame closes roughly 8% of the gap. Above 1 it clamps and snaps.
+			this.transform.position = Vector3.Lerp(this.transform.position, (Vector3)obj, Time.deltaTime * damping);
+			Quaternion b = Quaternion.LookRotation(target.position - this.transform.position, target.up);
+			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, b, Time.deltaTime * rotationDamping);
+		}
+		else
+		{
+			// Jump mode sits 75 times further back, 225 units with the default distance of 3.
+			obj = target.TransformPoint(0f, height, -(distance * 75));
+			this.transform.position = (Vector3)obj;
+			this.transform.LookAt(target, target.up);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,57 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class SpawnPoint : MonoBehaviour
+{
+    public GameObject[] listOfEnemyPrefab;
+    public Transform[] listOfPoints;
+    
+    public SpawnPoint()
+    {
+    }
+
+    public virtual void Start()
+    {
+        Transform[] arr = this.listOfPoints;
+        int i = 0;
+        for (int c = arr.Length; i < c; i++)
+        {
+            GameObject item = arr[i].gameObject;
+            item.renderer.enabled = false;
+        }
+    }
+
+    public virtual void spawn()
+    {
+        // The cap is checked once per wave, before any enemies are made. A wave spawns one enemy
+        // per point, so the total can go over maximumEnemyNumber.
+        if (SpawnPointController.sharedInstance().canCreateEnemy())
+        {
+            foreach (Transform t in this.listOfPoints)
+            {
+                SpawnPointController.sharedInstance().addEnemy();
+                int index = UnityEngine.Random.Range(0, this.listOfEnemyPrefab.Length);
+                GameObject clone = (GameObject)(UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], t.position, t.rotation));
+
+                // Two random x offsets are added together, so the total jitter lies between -2.1
+                // and about 1.1, because the int range excludes 2.
+                float x = (clone.transform.position.x + UnityEngine.Random.Range(-0.10f, 0.10f));
+                Vector3 temp_1 = clone.transform.position;
+                temp_1.x = x;
+                clone.transform.position = temp_1;
+
+                float x2 = (clone.transform.position.x + UnityEngine.Random.Range(-2, 2));
+                Vector3 temp_2 = clone.transform.position;
+                temp_2.x = x2;
+                clone.transform.position = temp_2;
+
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Speedometer : MonoBehaviour
+{
+    public FighterController fighterController;
+    public TextMesh textMesh;
+    public float[] listOfMaxSpeed;
+    
+    private int fighterIndex;
+
+    public Speedometer()
+    {
+    }
+
+    public virtual void Start()
+    {
+        this.fighterIndex = PlayerPrefs.GetInt("currentFighter");
+    }
+
+    public virtual void Update()
+    {
+        // The shown speed is the fighter's max speed times the controller speed, divided by 10 and
+        // truncated. For example, 900 * 0.5 / 10 gives 45.
+        int speed = (int)((this.listOfMaxSpeed[this.fighterIndex] * this.fighterController.speed) / 10);
+        this.textMesh.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Speed: ", speed), " km/h"));
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class CameraScript : MonoBehaviour
+{
+    private Vector3 orignalPosition;
+    private float speed = 0.01f;
+    private GameObject guiContainer;
+
+    public virtual void Start()
+    {
+        this.orignalPosition = new Vector3(0, 1.668984f, -12.3f);
+        if ((this.guiContainer == null))
+        {
+            this.guiContainer = GameObject.FindGameObjectWithTag("GUI");
+        }
+    }
+
+    public virtual void animateCamera()
+    {
+        // The camera creeps forward by speed per frame until it goes past z -12.3, which is
+        // orignalPosition.z.
+        if ((this.transform.position.z <= -12.3f))
+        {
+            float z = (this.transform.position.z + this.speed);
+            Vector3 temp_0 = this.transform.position;
+            temp_0.z = z;
+            this.transform.position = temp_0;
+        }
+    }
+
+    public virtual void Update()
+    {
+        this.animateCamera();
+        if ((Input.GetKey(KeyCode.Escape)))
+        {
+            // Resets timeScale as well, so a paused game does not load the menu while still
+            // frozen.
+            Application.LoadLevel(0);
+            Time.timeScale = 1;
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+}
+
+[Serializable]
+public class Boundary
+{
+    public Vector2 min;
+    public Vector2 max;
+    
+    public Boundary()
+    {
+        this.min = Vector2.zero;
+        this.max = Vector2.zero;
+    }
+}
