@@ -3,6 +3,13 @@ using UnityEngine;
 [Serializable]
 public partial class SmoothFollow3D : MonoBehaviour
 {
+	public Transform target;
+	public float distance;
+	public float height;
+	public float damping;
+	public bool smoothRotation;
+	public float rotationDamping;
+
 	public SmoothFollow3D()
 	{
 		distance = 3f;

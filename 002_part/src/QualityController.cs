@@ -105,17 +105,16 @@ public class QualityController : MonoBehaviour
                     this.directionalLight.shadows = LightShadows.None;
                     this.dustStorm.SetActiveRecursively(false);
                 }
-                else
+            }
+            else
+            {
+                // Once quality has dropped, the same run of good readings restores it.
+                if (((this.frameRateIsOk && directionalLight.shadows != LightShadows.Hard) && !((count < (minimumStandTime / (float)updateInterval)))))
                 {
-                    // This branch is reachable only while fullQuality is true, so it restores
-                    // shadows that were turned off by some other path.
-                    if (((this.frameRateIsOk && directionalLight.shadows != LightShadows.Hard) && !((count < (minimumStandTime / (float)updateInterval)))))
-                    {
-                        this.fullQuality = true;
-                        this.count = 0;
-                        this.directionalLight.shadows = LightShadows.Hard;
-                        this.dustStorm.SetActiveRecursively(true);
-                    }
+                    this.fullQuality = true;
+                    this.count = 0;
+                    this.directionalLight.shadows = LightShadows.Hard;
+                    this.dustStorm.SetActiveRecursively(true);
                 }
             }
         }

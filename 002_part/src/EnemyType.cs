@@ -1,0 +1,1 @@
+public enum EnemyType { communicationTower, helicopter, F117, F17, S37 }
