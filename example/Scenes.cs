@@ -109,11 +109,13 @@ public static class Scenes
         power.listOfFighterSpeedFactor = new[] { 1f, 1.2f, 1.5f };
         control.armorCountLabel = Label(hud, "ArmorLabel", "Armor: 100%");
         control.missileCountLabel = Label(hud, "MissileLabel", "Missile: 10");
-        var speedometer = Label(hud, "SpeedLabel", "").gameObject.AddComponent<Speedometer>();
-        speedometer.textMesh = speedometer.gameObject.GetComponent<TextMesh>();
+        var speedLabel = Label(hud, "SpeedLabel", "");
+        var speedometer = speedLabel.gameObject.AddComponent<Speedometer>();
+        speedometer.textMesh = speedLabel;
         speedometer.fighterController = fighter;
         speedometer.listOfMaxSpeed = new[] { 900f, 1000f, 1200f };
-        Label(hud, "XPLabel", "XP: 0").gameObject.AddComponent<ScoreController>().labelXPCount = hudLabels[^1];
+        var xpLabel = Label(hud, "XPLabel", "XP: 0");
+        xpLabel.gameObject.AddComponent<ScoreController>().labelXPCount = xpLabel;
         control.buttonSeekerMissile = Inset(Make("MissileButton", hud.transform), 620, 20, 100, 100);
         control.buttonMachine = Inset(Make("GunButton", hud.transform), 740, 20, 100, 100);
         var background = Make("HUDBackground", hud.transform);
@@ -124,8 +126,9 @@ public static class Scenes
         joystick.AddComponent<Joystick>();
         var container = Make("GUIContainer", null, 0, 0, 0, "GUI");
         container.AddComponent<ScrollGuiContainer>();
-        var display = Label(hud, "HealthLabel", "ARMOR: 100%").gameObject.AddComponent<HealthDisplay>();
-        display.text3dHealth = hudLabels[^1];
+        var healthLabel = Label(hud, "HealthLabel", "ARMOR: 100%");
+        var display = healthLabel.gameObject.AddComponent<HealthDisplay>();
+        display.text3dHealth = healthLabel;
         display.cameraHUD = hud;
         display.menuPauseController = Make("PauseMenu").AddComponent<MenuPauseController>();
         display.aguler = Make("Aguler", container.transform);
