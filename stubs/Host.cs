@@ -160,7 +160,8 @@ namespace UnityEngine
                     if ((colliders[i].isTrigger || colliders[j].isTrigger) && colliders[i].Overlaps(colliders[j]))
                         now.Add((colliders[i], colliders[j]));
             var entered = now.Where(p => !touching.Contains(p)).ToList();
-            var left = touching.Where(p => !now.Contains(p) && colliders.Contains(p.Item1) && colliders.Contains(p.Item2)).ToList();
+            var live = colliders.ToHashSet();
+            var left = touching.Where(p => !now.Contains(p) && live.Contains(p.Item1) && live.Contains(p.Item2)).ToList();
             touching = now;
             foreach (var (a, b) in entered) { Tell(a, "OnTriggerEnter", b); Tell(b, "OnTriggerEnter", a); }
             foreach (var (a, b) in left) { Tell(a, "OnTriggerExit", b); Tell(b, "OnTriggerExit", a); }
