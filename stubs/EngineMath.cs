@@ -150,11 +150,17 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => t - (float)Math.Floor(t / length) * length;
 
+        // The signed difference from current to target, the shorter way round: -180 to 180.
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360);
+            return delta > 180 ? delta - 360 : delta;
+        }
+
         // The critically damped spring, over the shorter way round the circle.
         public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
         {
-            float delta = Repeat(target - current, 360);
-            target = current + (delta > 180 ? delta - 360 : delta);
+            target = current + DeltaAngle(current, target);
             float dt = Time.deltaTime, omega = 2 / Math.Max(0.0001f, smoothTime), x = omega * dt;
             float decay = 1 / (1 + x + 0.48f * x * x + 0.235f * x * x * x);
             float change = current - target, temp = (currentVelocity + omega * change) * dt;

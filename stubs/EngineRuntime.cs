@@ -122,6 +122,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
+        public static float timeSinceLevelLoad { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float timeScale = 1;
     }

@@ -71,6 +71,7 @@ namespace UnityEngine
         {
             Unload();
             Application.loadedLevel = level;
+            Time.timeSinceLevelLoad = 0;
             if (levels.TryGetValue(level, out var build)) build();
         }
 
@@ -86,6 +87,7 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
+            Time.timeSinceLevelLoad += Time.deltaTime;
             var pending = Scripts().Where(s => !s.awoken).ToList();
             foreach (var script in pending) { script.awoken = true; Send(script, "Awake"); }
             foreach (var script in Scripts().Where(s => !s.started && s.enabled)) { script.started = true; Send(script, "Start"); }

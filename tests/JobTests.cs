@@ -103,7 +103,7 @@ public class JobTests
     public void EnemyInTheReticleIsTargetedAndAMissileDestroysIt()
     {
         Play.Level(1);
-        var enemy = Play.Enemy(0, 0, 30);
+        var enemy = Play.Enemy(-6, 0, 30);
         Host.Step(Frame);
         Assert.True(enemy.playerFighterReticle.active);
         Assert.Same(enemy.gameObject, ReticuleController.sharedInstance().getTarget());
@@ -162,7 +162,7 @@ public class JobTests
         Play.Level(1);
         foreach (var wave in GameObject.FindGameObjectsWithTag("enemy")) UnityEngine.Object.Destroy(wave);
         Host.Step(Frame);
-        Play.Enemy(20, 0, 30);
+        Play.Enemy(8, 0, 38);
         var bullets = new System.Collections.Generic.HashSet<GameObject>(GameObject.FindGameObjectsWithTag("EnemyBullet"));
         int before = bullets.Count;
         for (int i = 0; i < 4.5f / Frame; i++)

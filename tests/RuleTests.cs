@@ -40,7 +40,7 @@ public class RuleTests
         Play.Player.isMouse = true;
         Host.SetMouse(720, 320);
         Host.Step(Frame);
-        Assert.Equal(0.25f, Play.Player.movementLeftRight);
+        Assert.Equal(-0.25f, Play.Player.movementLeftRight);
     }
 
     [Fact]
@@ -99,7 +99,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void EnemiesTurnTowardTheFarPlayerStayUnderTheirCeilingAndTowersStayPut()
+    public void EnemiesTurnTowardTheFarPlayerStayUnderTheirCeilingClimbFromTheirFloorAndTowersStayPut()
     {
         Play.Level(1);
         var enemy = Play.Enemy(30, 0, 30, 5);
@@ -112,6 +112,9 @@ public class RuleTests
         enemy.transform.position = new Vector3(0, 50, 100);
         Host.Step(Frame);
         Assert.Equal(30, enemy.transform.position.y);
+        enemy.transform.position = new Vector3(0, 1, 100);
+        Play.For(1);
+        Assert.True(enemy.transform.position.y > 5);
         enemy.enemyType = EnemyType.communicationTower;
         start = enemy.transform.position;
         Play.For(1);

@@ -31,7 +31,7 @@ public class EnemyPlaneAI : MonoBehaviour {
 		if(leftGunPosition!=null && rightGunPosition!=null)
 		InvokeRepeating("shoot",0,2);
 		if(seekerPrefab)
-		InvokeRepeating("shootMissile",10,10*Random.Range(0,3));
+		InvokeRepeating("shootMissile",10,10*Random.Range(1,3));
 		origem = GameObject.Find("Origem");
 	}
 
@@ -71,9 +71,7 @@ public class EnemyPlaneAI : MonoBehaviour {
 			if(PlayerPlaneControl.playerTransform!=null)
 			{	
 				playerTrans = PlayerPlaneControl.playerTransform;
-				// Vector2.Distance drops the z axis, so this is the distance in the x-y plane
-				// only.
-				distanceFromPlayer = Mathf.Abs(Vector2.Distance(playerTrans.position, transform.position));
+				distanceFromPlayer = Mathf.Abs(Vector3.Distance(playerTrans.position, transform.position));
 				// Turns toward the player only while farther than maximumLookAtDistance; once
 				// closer, seeking pauses until enableSeekPlayer runs.
 				if(distanceFromPlayer>maximumLookAtDistance&&canSeekPlayer)
@@ -107,7 +105,8 @@ public class EnemyPlaneAI : MonoBehaviour {
 					Vector3 position = transform.position;
 					position.y=minimumY;
 					transform.position = position;
-					transform.LookAt(new Vector3(transform.position.x,0,transform.position.z));
+					// Looks at the point straight above at maximumY, so the plane climbs again.
+					transform.LookAt(new Vector3(transform.position.x,maximumY,transform.position.z));
 				}
 				// Drifting too far from the player forces the plane to face the player and seek
 				// again.

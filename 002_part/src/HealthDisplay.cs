@@ -23,9 +23,9 @@ public class HealthDisplay : MonoBehaviour {
 	}
 	
 	public   void update (){
-		// While health stays at or below zero, this runs on every poll and queues another delayed
-		// restart each time.
+		// At zero health the poll stops, so only one delayed restart is queued.
 		if(health.health<=0){
+		  CancelInvoke("update");
 		  ReticuleController.sharedInstance().deactivate();
 		  aguler.SetActiveRecursively(false);
 		  altimeter.SetActiveRecursively(false);

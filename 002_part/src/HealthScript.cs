@@ -32,6 +32,7 @@ public class HealthScript : MonoBehaviour {
 				}
 			else if(other.tag == "Player")
 				{
+					SpawnPointController.sharedInstance().removeEnemy();
 					GameObject.Destroy(gameObject);
 				}
 		}

@@ -219,10 +219,10 @@ public class PlayerPlaneControl : MonoBehaviour
                 }
             }
             // Mouse mode overwrites the keyboard value with the cursor offset from screen centre,
-            // giving -0.5 at the left edge and +0.5 at the right.
+            // giving +0.5 at the left edge and -0.5 at the right, as the keys do.
             if ((this.isMouse == al))
             {
-                this.movementLeftRight = ((Input.mousePosition.x / Screen.width) - 0.50f);
+                this.movementLeftRight = (0.50f - (Input.mousePosition.x / Screen.width));
             }
             if ((this.isMobile == al))
             {

@@ -56,7 +56,7 @@ public class QualityController : MonoBehaviour
 
     public virtual GameObject getExplosionPrefab()
     {
-        return fullQualityExposionPrefab;
+        return fullQuality ? fullQualityExposionPrefab : lowQualityExposionPrefab;
     }
 
     /// <summary>

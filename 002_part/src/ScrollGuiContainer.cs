@@ -28,15 +28,15 @@ public class ScrollGuiContainer : MonoBehaviour
 
     public virtual void Update()
     {
-        // The lerp factor Time.time / 2 reaches 1 two seconds after level start. After that each
+        // The lerp factor Time.timeSinceLevelLoad / 2 reaches 1 two seconds after level start. After that each
         // frame snaps straight to the origin, and then only this component is destroyed.
         if ((this.transform.position != Vector3.zero))
         {
-            float x = Mathf.Lerp(this.transform.position.x, 0, (Time.time / 2));
+            float x = Mathf.Lerp(this.transform.position.x, 0, (Time.timeSinceLevelLoad / 2));
             Vector3 temp_0 = this.transform.position;
             temp_0.x = x;
             this.transform.position = temp_0;
-            float y = Mathf.Lerp(this.transform.position.y, 0, (Time.time / 2));
+            float y = Mathf.Lerp(this.transform.position.y, 0, (Time.timeSinceLevelLoad / 2));
             Vector3 temp_1 = this.transform.position;
             temp_1.y = y;
             this.transform.position = temp_1;

@@ -64,9 +64,9 @@ public class Seeker : MonoBehaviour
                 }
             }
         }
-        // Compares the absolute yaw values with the launch heading. Once they differ by more than
-        // 90 degrees the lock is dropped and the missile flies straight on.
-        float angle = (Mathf.Abs(this.startRotatioY) - Mathf.Abs(this.transform.rotation.eulerAngles.y));
+        // Compares the yaw with the launch heading, the shorter way round. Once they differ by more
+        // than 90 degrees the lock is dropped and the missile flies straight on.
+        float angle = Mathf.DeltaAngle(this.startRotatioY, this.transform.rotation.eulerAngles.y);
         if ((Mathf.Abs(angle) > 90))
         {
             this.targetPlane = null;
