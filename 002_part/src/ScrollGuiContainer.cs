@@ -28,8 +28,9 @@ public class ScrollGuiContainer : MonoBehaviour
 
     public virtual void Update()
     {
-        // The lerp factor Time.timeSinceLevelLoad / 2 reaches 1 two seconds after level start. After that each
-        // frame snaps straight to the origin, and then only this component is destroyed.
+        // The lerp factor Time.timeSinceLevelLoad / 2 reaches 1 two seconds after level start.
+        // After that each frame snaps straight to the origin, and then only this component is
+        // destroyed.
         if ((this.transform.position != Vector3.zero))
         {
             float x = Mathf.Lerp(this.transform.position.x, 0, (Time.timeSinceLevelLoad / 2));
