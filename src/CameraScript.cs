@@ -5,13 +5,13 @@ using UnityEngine;
 [Serializable]
 public class CameraScript : MonoBehaviour
 {
-    private Vector3 orignalPosition;
+    private Vector3 originalPosition;
     private float speed = 0.01f;
     private GameObject guiContainer;
 
     public virtual void Start()
     {
-        this.orignalPosition = new Vector3(0, 1.668984f, -12.3f);
+        this.originalPosition = new Vector3(0, 1.668984f, -12.3f);
         if ((this.guiContainer == null))
         {
             this.guiContainer = GameObject.FindGameObjectWithTag("GUI");
@@ -21,7 +21,7 @@ public class CameraScript : MonoBehaviour
     public virtual void animateCamera()
     {
         // The camera creeps forward by speed per frame until it goes past z -12.3, which is
-        // orignalPosition.z.
+        // originalPosition.z.
         if ((this.transform.position.z <= -12.3f))
         {
             float z = (this.transform.position.z + this.speed);

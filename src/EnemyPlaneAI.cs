@@ -49,7 +49,7 @@ public class EnemyPlaneAI : MonoBehaviour {
 	/// Moves at half speed while pitching the nose up by rotationAvoidSpeed degrees, eased in by
 	/// Slerp.
 	/// </summary>
-	public void avoitObstacle ()
+	public void avoidObstacle ()
 	{
 		transform.position = transform.position+ transform.forward * speed * Time.deltaTime*.5f;
 		Quaternion rotation = transform.rotation;
@@ -64,7 +64,7 @@ public class EnemyPlaneAI : MonoBehaviour {
 		// turns.
 		if(enemyType!=EnemyType.communicationTower)
 	   	if(avoidingScenery){
-			avoitObstacle();
+			avoidObstacle();
 		}
 		else{
 			transform.position = transform.position+ transform.forward * speed * Time.deltaTime;

@@ -10,8 +10,8 @@ public class HealthScript : MonoBehaviour {
 	}
 
 	public virtual void killedWithMachineGun (){
-		int machineCont =  PlayerPrefs.GetInt("killedWithMachineGun");
-		PlayerPrefs.SetInt("killedWithMachineGun", machineCont+1);
+		int killCount =  PlayerPrefs.GetInt("killedWithMachineGun");
+		PlayerPrefs.SetInt("killedWithMachineGun", killCount+1);
 	}
 
 	public virtual void gotHit (GameObject other){ // Decrement this object's health when hit

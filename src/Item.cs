@@ -32,7 +32,7 @@ public class Item : MonoBehaviour
                 if ((this.tag == "ItemMissile"))
                 {
                     ItemSpawnController.sharedInstance().removeItem(this.gameObject);
-                    PlayerPlaneControl.sharedInstance().setMissibleCount(5);
+                    PlayerPlaneControl.sharedInstance().setMissileCount(5);
                     GameObject clone2 = (GameObject)UnityEngine.Object.Instantiate(this.getItemSoundPrefab, this.transform.position, Quaternion.identity);
                     UnityEngine.Object.Destroy(clone2, 5);
                 }

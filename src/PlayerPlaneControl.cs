@@ -85,7 +85,7 @@ public class PlayerPlaneControl : MonoBehaviour
     /// Adds a signed delta rather than setting a value: pickups pass +5 and each launch passes -1.
     /// The label is refreshed on every call.
     /// </summary>
-    public virtual void setMissibleCount(int missileNumber)
+    public virtual void setMissileCount(int missileNumber)
     {
         this.missileCount += missileNumber;
         this.missileCountLabel.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition("Missile: ", this.missileCount));
@@ -349,7 +349,7 @@ public class PlayerPlaneControl : MonoBehaviour
                     }
                     GameObject clone3 = (GameObject)UnityEngine.Object.Instantiate(this.seeker, this.listMissileSpawnPoint[this.missileSpawnPointIndex].position, transform.rotation);
                     PlayerPlaneControl.seekerLaunchTime = Time.time;
-                    this.setMissibleCount(-1);
+                    this.setMissileCount(-1);
                 }
             }
         }

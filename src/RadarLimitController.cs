@@ -14,19 +14,19 @@ public class RadarLimitController : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        EnemyPlaneAI eAI = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
-        if (eAI != null)
+        EnemyPlaneAI enemyPlane = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
+        if (enemyPlane != null)
         {
-            eAI.minimapIcon.gameObject.SetActiveRecursively(true);
+            enemyPlane.minimapIcon.gameObject.SetActiveRecursively(true);
         }
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        EnemyPlaneAI eAI = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
-        if (eAI != null)
+        EnemyPlaneAI enemyPlane = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
+        if (enemyPlane != null)
         {
-            eAI.minimapIcon.gameObject.SetActiveRecursively(false);
+            enemyPlane.minimapIcon.gameObject.SetActiveRecursively(false);
         }
     }
 

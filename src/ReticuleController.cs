@@ -24,21 +24,21 @@ public class ReticuleController : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        EnemyPlaneAI eAI = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
-        if (eAI != null)
+        EnemyPlaneAI enemyPlane = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
+        if (enemyPlane != null)
         {
-            eAI.isInRange();
-            this.target = eAI;
+            enemyPlane.isInRange();
+            this.target = enemyPlane;
         }
     }
 
     public virtual void OnTriggerExit(Collider other)
     {
-        EnemyPlaneAI eAI = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
-        if (eAI != null)
+        EnemyPlaneAI enemyPlane = (EnemyPlaneAI)(other.gameObject.GetComponent(typeof(EnemyPlaneAI)));
+        if (enemyPlane != null)
         {
-            eAI.isOutOfRange();
-            if (eAI == this.target)
+            enemyPlane.isOutOfRange();
+            if (enemyPlane == this.target)
             {
                 this.target = null;
             }

@@ -13,7 +13,7 @@ public class Seeker : MonoBehaviour
     public GameObject targetPlane;
     public bool seekForEnemy = true;
 
-    private float startRotatioY;
+    private float startRotationY;
     private GameObject target;
 	
 	public virtual void Start()
@@ -21,7 +21,7 @@ public class Seeker : MonoBehaviour
         // The lifetime is in seconds, so 2000 keeps the missile for a long time. The trigger hits
         // below normally destroy it sooner.
         Destroy(this.gameObject, this.lifetime);
-        this.startRotatioY = this.transform.rotation.eulerAngles.y;
+        this.startRotationY = this.transform.rotation.eulerAngles.y;
         if ((ReticuleController.sharedInstance() != null))
         {
             this.target = ReticuleController.sharedInstance().getTarget();
@@ -66,7 +66,7 @@ public class Seeker : MonoBehaviour
         }
         // Compares the yaw with the launch heading, the shorter way round. Once they differ by more
         // than 90 degrees the lock is dropped and the missile flies straight on.
-        float angle = Mathf.DeltaAngle(this.startRotatioY, this.transform.rotation.eulerAngles.y);
+        float angle = Mathf.DeltaAngle(this.startRotationY, this.transform.rotation.eulerAngles.y);
         if ((Mathf.Abs(angle) > 90))
         {
             this.targetPlane = null;
