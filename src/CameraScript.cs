@@ -20,14 +20,12 @@ public class CameraScript : MonoBehaviour
 
     public virtual void animateCamera()
     {
-        // The camera creeps forward by speed per frame until it goes past z -12.3, which is
-        // originalPosition.z.
-        if ((this.transform.position.z <= -12.3f))
+        // The camera creeps forward by speed per frame until it goes past originalPosition.z.
+        if ((this.transform.position.z <= this.originalPosition.z))
         {
-            float z = (this.transform.position.z + this.speed);
-            Vector3 temp_0 = this.transform.position;
-            temp_0.z = z;
-            this.transform.position = temp_0;
+            Vector3 position = this.transform.position;
+            position.z += this.speed;
+            this.transform.position = position;
         }
     }
 

@@ -34,12 +34,9 @@ public class ItemSpawnController : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        Transform[] arr = this.listOfSpawnPoint;
-        int i = 0;
-        for (int c = arr.Length; i < c; i++)
+        foreach (Transform point in this.listOfSpawnPoint)
         {
-            GameObject item = arr[i].gameObject;
-            item.renderer.enabled = false;
+            point.gameObject.renderer.enabled = false;
         }
         // The first item appears right away at point 0. It is not pushed into arrayOfItems, so it
         // neither counts toward the maximum nor blocks that point.
@@ -58,13 +55,8 @@ public class ItemSpawnController : MonoBehaviour
     /// </summary>
     public virtual bool checkAvailableSpawnPoint(Vector3 position)
     {
-        IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(this.arrayOfItems);
-        while (enumerator.MoveNext())
+        foreach (GameObject item in this.arrayOfItems)
         {
-            object temp_0 = enumerator.Current;
-            if (!(temp_0 is GameObject))
-                temp_0 = Boo.Lang.Runtime.RuntimeServices.Coerce(temp_0, typeof(GameObject));
-            GameObject item = (GameObject)temp_0;
             if ((Vector3.Distance(position, item.transform.position) < 1))
             {
                 return false;
@@ -110,7 +102,7 @@ public class ItemSpawnController : MonoBehaviour
                     spawnPointIndex = 0;
                 }
             }
-            this.arrayOfItems.Push((GameObject)(UnityEngine.Object.Instantiate(this.listOfItems[itemIndex], this.listOfSpawnPoint[spawnPointIndex].position, Quaternion.identity)));
+            this.arrayOfItems.Push(UnityEngine.Object.Instantiate(this.listOfItems[itemIndex], this.listOfSpawnPoint[spawnPointIndex].position, Quaternion.identity));
         }
     }
 

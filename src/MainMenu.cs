@@ -67,13 +67,11 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	public   void OnGUI (){
-		bool test = true;
-		
 		GUI.skin = defaultSkin;		
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),menuTexture,ScaleMode.StretchToFill, true, 0 ); 
 		// displayLoading is set by Start Game and shown for one pass, then level 1 loads; the
 		// button is only a full-screen label.
-		if(displayLoading==test)		{
+		if(displayLoading)		{
 		  if(GUI.Button(new Rect(0, 0, Screen.width,Screen.height),"Loading Game...")){}
 		  Application.LoadLevel(1);
 		}

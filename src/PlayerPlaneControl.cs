@@ -107,7 +107,6 @@ public class PlayerPlaneControl : MonoBehaviour
 
     public virtual void Update()
     {
-        bool al = true;
         // Published every frame so that seekers aimed at the player can find this transform.
         PlayerPlaneControl.playerTransform = this.transform;
         if ((Application.platform == RuntimePlatform.Android))
@@ -220,11 +219,11 @@ public class PlayerPlaneControl : MonoBehaviour
             }
             // Mouse mode overwrites the keyboard value with the cursor offset from screen centre,
             // giving +0.5 at the left edge and -0.5 at the right, as the keys do.
-            if ((this.isMouse == al))
+            if ((this.isMouse))
             {
                 this.movementLeftRight = (0.50f - (Input.mousePosition.x / Screen.width));
             }
-            if ((this.isMobile == al))
+            if ((this.isMobile))
             {
                 this.isMouse = false;
             }
@@ -280,19 +279,17 @@ public class PlayerPlaneControl : MonoBehaviour
     /// </summary>
     public virtual void shoot()
     {
-        bool k = true;
-        for (int h = 0, j = Input.touches.Length; h < j; h++)
+        foreach (Touch touch in Input.touches)
         {
-            Touch touch = Input.touches[h];
             if (touch.phase == TouchPhase.Began)
             {
                 // A touch that begins on the missile button requests one launch. That request
                 // stays set until a missile actually fires.
-                if (this.buttonSeekerMissile.HitTest(touch.position) == k)
+                if (this.buttonSeekerMissile.HitTest(touch.position))
                 {
                     this.missileSide = true;
                 }
-                else if (this.buttonMachine.HitTest(touch.position) == k)
+                else if (this.buttonMachine.HitTest(touch.position))
                 {
                     this.bulletSide = true;
                     // The gun keeps firing while this finger is down. Only the end or cancel of
@@ -309,12 +306,12 @@ public class PlayerPlaneControl : MonoBehaviour
                 }
             }
         }
-        if ((Input.GetKey(KeyCode.Space) || this.bulletSide == k))
+        if ((Input.GetKey(KeyCode.Space) || this.bulletSide))
         {
-            float f = Time.time - this.startShootingTime;
+            float elapsed = Time.time - this.startShootingTime;
             // Both guns fire once every bulletWaitTime. At 0.04 s that is about 25 pairs per
             // second, depending on the frame rate.
-            if (this.bulletWaitTime < f)
+            if (this.bulletWaitTime < elapsed)
             {
                 if (!this.shootaudio.isPlaying)
                 {
@@ -330,7 +327,7 @@ public class PlayerPlaneControl : MonoBehaviour
         {
             this.shootaudio.Pause();
         }
-        if (Input.GetKey(KeyCode.W) || this.missileSide == k)
+        if (Input.GetKey(KeyCode.W) || this.missileSide)
         {
             if (this.missileCount > 0)
             {            
@@ -347,7 +344,7 @@ public class PlayerPlaneControl : MonoBehaviour
                     {
                         this.missileSpawnPointIndex = 0;
                     }
-                    GameObject clone3 = (GameObject)UnityEngine.Object.Instantiate(this.seeker, this.listMissileSpawnPoint[this.missileSpawnPointIndex].position, transform.rotation);
+                    UnityEngine.Object.Instantiate(this.seeker, this.listMissileSpawnPoint[this.missileSpawnPointIndex].position, transform.rotation);
                     PlayerPlaneControl.seekerLaunchTime = Time.time;
                     this.setMissileCount(-1);
                 }

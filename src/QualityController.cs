@@ -64,7 +64,6 @@ public class QualityController : MonoBehaviour
     /// </summary>
     public virtual void Update1()
     {
-        bool f = true;
         this.timeleft -= Time.deltaTime;
         // Adds the instantaneous frame rate scaled by timeScale. Every updateInterval the average
         // is taken, for example 15 frames summing to 420 give 28 fps.
@@ -94,11 +93,11 @@ public class QualityController : MonoBehaviour
             {
                 this.count++;
             }
-            if ((this.fullQuality == f))
+            if ((this.fullQuality))
             {
                 // Quality drops only after minimumStandTime / updateInterval equal readings in a
                 // row, 5 / 0.5 = 10 intervals. That stops it flickering.
-                if (((!(this.frameRateIsOk) && directionalLight.shadows == LightShadows.Hard) && !((count < (minimumStandTime / (float)updateInterval)))))
+                if (((!(this.frameRateIsOk) && directionalLight.shadows == LightShadows.Hard) && !((count < (minimumStandTime / updateInterval)))))
                 {
                     this.fullQuality = false;
                     this.count = 0;
@@ -109,7 +108,7 @@ public class QualityController : MonoBehaviour
             else
             {
                 // Once quality has dropped, the same run of good readings restores it.
-                if (((this.frameRateIsOk && directionalLight.shadows != LightShadows.Hard) && !((count < (minimumStandTime / (float)updateInterval)))))
+                if (((this.frameRateIsOk && directionalLight.shadows != LightShadows.Hard) && !((count < (minimumStandTime / updateInterval)))))
                 {
                     this.fullQuality = true;
                     this.count = 0;

@@ -15,15 +15,11 @@ public class ScrollGuiContainer : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        float f = UnityEngine.Random.Range(1.0f, 2.0f);
-        float x = (f * UnityEngine.Random.Range(-1, 1));
-        Vector3 temp_0 = this.transform.position;
-        temp_0.x = x;
-        this.transform.position = temp_0;
-        float y = f;
-        Vector3 temp_1 = this.transform.position;
-        temp_1.y = y;
-        this.transform.position = temp_1;
+        float height = UnityEngine.Random.Range(1.0f, 2.0f);
+        Vector3 position = this.transform.position;
+        position.x = (height * UnityEngine.Random.Range(-1, 1));
+        position.y = height;
+        this.transform.position = position;
     }
 
     public virtual void Update()
@@ -33,14 +29,10 @@ public class ScrollGuiContainer : MonoBehaviour
         // destroyed.
         if ((this.transform.position != Vector3.zero))
         {
-            float x = Mathf.Lerp(this.transform.position.x, 0, (Time.timeSinceLevelLoad / 2));
-            Vector3 temp_0 = this.transform.position;
-            temp_0.x = x;
-            this.transform.position = temp_0;
-            float y = Mathf.Lerp(this.transform.position.y, 0, (Time.timeSinceLevelLoad / 2));
-            Vector3 temp_1 = this.transform.position;
-            temp_1.y = y;
-            this.transform.position = temp_1;
+            Vector3 position = this.transform.position;
+            position.x = Mathf.Lerp(position.x, 0, (Time.timeSinceLevelLoad / 2));
+            position.y = Mathf.Lerp(position.y, 0, (Time.timeSinceLevelLoad / 2));
+            this.transform.position = position;
         }
         else
         {

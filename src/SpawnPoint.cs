@@ -14,12 +14,9 @@ public class SpawnPoint : MonoBehaviour
 
     public virtual void Start()
     {
-        Transform[] arr = this.listOfPoints;
-        int i = 0;
-        for (int c = arr.Length; i < c; i++)
+        foreach (Transform point in this.listOfPoints)
         {
-            GameObject item = arr[i].gameObject;
-            item.renderer.enabled = false;
+            point.gameObject.renderer.enabled = false;
         }
     }
 
@@ -33,20 +30,14 @@ public class SpawnPoint : MonoBehaviour
             {
                 SpawnPointController.sharedInstance().addEnemy();
                 int index = UnityEngine.Random.Range(0, this.listOfEnemyPrefab.Length);
-                GameObject clone = (GameObject)(UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], t.position, t.rotation));
+                GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.listOfEnemyPrefab[index], t.position, t.rotation);
 
                 // Two random x offsets are added together, so the total jitter lies between -2.1
                 // and about 1.1, because the int range excludes 2.
-                float x = (clone.transform.position.x + UnityEngine.Random.Range(-0.10f, 0.10f));
-                Vector3 temp_1 = clone.transform.position;
-                temp_1.x = x;
-                clone.transform.position = temp_1;
-
-                float x2 = (clone.transform.position.x + UnityEngine.Random.Range(-2, 2));
-                Vector3 temp_2 = clone.transform.position;
-                temp_2.x = x2;
-                clone.transform.position = temp_2;
-
+                Vector3 position = clone.transform.position;
+                position.x += UnityEngine.Random.Range(-0.10f, 0.10f);
+                position.x += UnityEngine.Random.Range(-2, 2);
+                clone.transform.position = position;
             }
         }
     }

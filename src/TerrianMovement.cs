@@ -27,18 +27,15 @@ public class TerrianMovement : MonoBehaviour
     {
         if ((this.health.health > 0))
         {
-            float z = (this.transform.position.z - 0.10f);
-            Vector3 temp_0 = this.transform.position;
-            temp_0.z = z;
-            this.transform.position = temp_0;
+            Vector3 position = this.transform.position;
+            position.z -= 0.10f;
+            this.transform.position = position;
             // A tile that passes z -45 is recycled to z 35. A random 180–200° yaw varies how the
             // repeated tiles look.
             if ((this.transform.position.z < -45))
             {
-                float z2 = 35;
-                Vector3 temp_1 = this.transform.position;
-                temp_1.z = z2;
-                this.transform.position = temp_1;
+                position.z = 35;
+                this.transform.position = position;
                 this.transform.Rotate(0, UnityEngine.Random.Range(180, 200), 0);
             }
         }
