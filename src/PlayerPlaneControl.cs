@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class PlayerPlaneControl : MonoBehaviour
@@ -88,7 +86,7 @@ public class PlayerPlaneControl : MonoBehaviour
     public virtual void setMissileCount(int missileNumber)
     {
         this.missileCount += missileNumber;
-        this.missileCountLabel.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition("Missile: ", this.missileCount));
+        this.missileCountLabel.text = ("Missile: " + this.missileCount);
     }
 
     /// <summary>
@@ -102,7 +100,7 @@ public class PlayerPlaneControl : MonoBehaviour
         {
             this.healthScript.health = 100;
         }
-        this.armorCountLabel.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Armor: ", this.healthScript.health), "%"));
+        this.armorCountLabel.text = ("Armor: " + this.healthScript.health + "%");
     }
 
     public virtual void Update()

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -76,7 +75,7 @@ public class QualityController : MonoBehaviour
             this.factorFrameRate = (this.baseFrameRate / this.frameRate);
             if ((this.show))
             {
-                base.guiText.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition("FrameRate = ", this.frameRate.ToString("f2")));
+                base.guiText.text = ("FrameRate = " + this.frameRate.ToString("f2"));
             }
             this.timeleft = updateInterval;
             this.accum = 0f;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -72,7 +71,7 @@ public class ScoreController : MonoBehaviour
     public virtual void setXP(int newXP)
     {
         this.xpCount += newXP;
-        this.labelXPCount.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition("XP: ", this.xpCount));
+        this.labelXPCount.text = ("XP: " + this.xpCount);
         int bestXPCount = PlayerPrefs.GetInt("bestXpCount");
         if ((this.xpCount > bestXPCount))
         {

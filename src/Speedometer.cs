@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -25,7 +24,7 @@ public class Speedometer : MonoBehaviour
         // The shown speed is the fighter's max speed times the controller speed, divided by 10 and
         // truncated. For example, 900 * 0.5 / 10 gives 45.
         int speed = (int)((this.listOfMaxSpeed[this.fighterIndex] * this.fighterController.speed) / 10);
-        this.textMesh.text = (Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Speed: ", speed), " km/h"));
+        this.textMesh.text = ("Speed: " + speed + " km/h");
     }
 
     public virtual void Main()

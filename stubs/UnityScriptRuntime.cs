@@ -1,16 +1,6 @@
-// Replacement for UnityScript's runtime (Boo.Lang.Runtime and UnityScript.Lang), which no registry
-// serves: only the members that the scripts converted from UnityScript call.
-using System;
+// Replacement for UnityScript's runtime library (UnityScript.Lang), which no registry serves: only
+// the members that the scripts converted from UnityScript call.
 using System.Collections;
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static string op_Addition(string left, object right) => left + right;
-        public static object Coerce(object value, Type toType) => Convert.ChangeType(value, toType);
-    }
-}
 
 namespace UnityScript.Lang
 {
@@ -22,10 +12,5 @@ namespace UnityScript.Lang
         public void Push(object value) => items.Add(value);
         public void Remove(object value) => items.Remove(value);
         public IEnumerator GetEnumerator() => items.GetEnumerator();
-    }
-
-    public static class UnityRuntimeServices
-    {
-        public static IEnumerator GetEnumerator(object collection) => ((IEnumerable)collection).GetEnumerator();
     }
 }
