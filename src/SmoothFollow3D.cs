@@ -27,21 +27,21 @@ public partial class SmoothFollow3D : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		object obj = null;
+		Vector3 wantedPosition;
 		if (smoothRotation)
 		{
-			obj = target.TransformPoint(0f, height, -distance);
+			wantedPosition = target.TransformPoint(0f, height, -distance);
 			// Lerp factor is deltaTime*damping; at 60 fps with damping 5 that is about 0.083, so
 			// each frame closes roughly 8% of the gap. Above 1 it clamps and snaps.
-			this.transform.position = Vector3.Lerp(this.transform.position, (Vector3)obj, Time.deltaTime * damping);
-			Quaternion b = Quaternion.LookRotation(target.position - this.transform.position, target.up);
-			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, b, Time.deltaTime * rotationDamping);
+			this.transform.position = Vector3.Lerp(this.transform.position, wantedPosition, Time.deltaTime * damping);
+			Quaternion wantedRotation = Quaternion.LookRotation(target.position - this.transform.position, target.up);
+			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, wantedRotation, Time.deltaTime * rotationDamping);
 		}
 		else
 		{
 			// Jump mode sits 75 times further back, 225 units with the default distance of 3.
-			obj = target.TransformPoint(0f, height, -(distance * 75));
-			this.transform.position = (Vector3)obj;
+			wantedPosition = target.TransformPoint(0f, height, -(distance * 75));
+			this.transform.position = wantedPosition;
 			this.transform.LookAt(target, target.up);
 		}
 	}
