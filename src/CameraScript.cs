@@ -39,11 +39,6 @@ public class CameraScript : MonoBehaviour
             Time.timeScale = 1;
         }
     }
-
-    public virtual void Main()
-    {
-    }
-
 }
 
 [Serializable]

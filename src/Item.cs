@@ -6,10 +6,6 @@ public class Item : MonoBehaviour
 {
     public GameObject getItemSoundPrefab;
     
-    public Item()
-    {
-    }
-
     /// <summary>
     /// Each pickup is removed from the spawner's list before it is destroyed, so its spawn point
     /// becomes free again.
@@ -38,9 +34,5 @@ public class Item : MonoBehaviour
             }
             Destroy(this.gameObject);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

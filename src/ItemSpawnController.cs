@@ -101,8 +101,4 @@ public class ItemSpawnController : MonoBehaviour
             this.arrayOfItems.Push(UnityEngine.Object.Instantiate(this.listOfItems[itemIndex], this.listOfSpawnPoint[spawnPointIndex].position, Quaternion.identity));
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

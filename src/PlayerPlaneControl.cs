@@ -358,8 +358,4 @@ public class PlayerPlaneControl : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -117,8 +117,4 @@ public class QualityController : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class RadarLimitController : MonoBehaviour
 {
-    public RadarLimitController()
-    {
-    }
-
     /// <summary>
     /// Enemies show a minimap icon only while they are inside this trigger volume.
     /// </summary>
@@ -27,9 +23,5 @@ public class RadarLimitController : MonoBehaviour
         {
             enemyPlane.minimapIcon.gameObject.SetActiveRecursively(false);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class SceneCollider : MonoBehaviour
 {
-    public SceneCollider()
-    {
-    }
-
     /// <summary>
     /// Hitting the scenery trigger kills the player: health is set below zero rather than reduced
     /// by damage.
@@ -18,9 +14,5 @@ public class SceneCollider : MonoBehaviour
         {
             PlayerPlaneControl.sharedInstance().healthScript.health = -1;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

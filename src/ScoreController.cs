@@ -11,10 +11,6 @@ public class ScoreController : MonoBehaviour
     private int xpCount;
     private bool scoreSaved;
 
-    public ScoreController()
-    {
-    }
-
     public virtual void Awake()
     {
         ScoreController.instance = this;
@@ -77,9 +73,5 @@ public class ScoreController : MonoBehaviour
         {
             PlayerPrefs.SetInt("bestXpCount", this.xpCount);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

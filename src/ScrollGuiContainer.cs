@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ScrollGuiContainer : MonoBehaviour
 {
-    public ScrollGuiContainer()
-    {
-    }
-
     /// <summary>
     /// Starts at a random height from 1 to 2. Random.Range with ints excludes the maximum, so the x
     /// factor is -1 or 0, never +1.
@@ -37,9 +33,5 @@ public class ScrollGuiContainer : MonoBehaviour
         {
             Destroy(this);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -98,8 +98,4 @@ public class Seeker : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

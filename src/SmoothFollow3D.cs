@@ -45,8 +45,4 @@ public partial class SmoothFollow3D : MonoBehaviour
 			this.transform.LookAt(target, target.up);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

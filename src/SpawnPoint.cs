@@ -7,10 +7,6 @@ public class SpawnPoint : MonoBehaviour
     public GameObject[] listOfEnemyPrefab;
     public Transform[] listOfPoints;
     
-    public SpawnPoint()
-    {
-    }
-
     public virtual void Start()
     {
         foreach (Transform point in this.listOfPoints)
@@ -39,9 +35,5 @@ public class SpawnPoint : MonoBehaviour
                 clone.transform.position = position;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

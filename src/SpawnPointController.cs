@@ -13,10 +13,6 @@ public class SpawnPointController : MonoBehaviour
     private static SpawnPointController instance;
     private int waveCount;
 
-    public SpawnPointController()
-    {
-    }
-
     public virtual void Awake()
     {
         SpawnPointController.instance = this;
@@ -62,9 +58,5 @@ public class SpawnPointController : MonoBehaviour
     public virtual void removeEnemy()
     {
         this.totalEnemyNumber--;
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -10,10 +10,6 @@ public class Speedometer : MonoBehaviour
     
     private int fighterIndex;
 
-    public Speedometer()
-    {
-    }
-
     public virtual void Start()
     {
         this.fighterIndex = PlayerPrefs.GetInt("currentFighter");
@@ -25,9 +21,5 @@ public class Speedometer : MonoBehaviour
         // truncated. For example, 900 * 0.5 / 10 gives 45.
         int speed = (int)((this.listOfMaxSpeed[this.fighterIndex] * this.fighterController.speed) / 10);
         this.textMesh.text = ("Speed: " + speed + " km/h");
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -7,10 +7,6 @@ public class TerrianMovement : MonoBehaviour
     public GameObject playerPlaneObject;
     public HealthScript health;
 
-    public TerrianMovement()
-    {
-    }
-
     public virtual void Start()
     {
         if ((this.playerPlaneObject == null))
@@ -38,9 +34,5 @@ public class TerrianMovement : MonoBehaviour
                 this.transform.Rotate(0, UnityEngine.Random.Range(180, 200), 0);
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
