@@ -28,8 +28,8 @@ public class Item : MonoBehaviour
                 {
                     ItemSpawnController.sharedInstance().removeItem(this.gameObject);
                     PlayerPlaneControl.sharedInstance().setMissileCount(5);
-                    GameObject clone2 = (GameObject)UnityEngine.Object.Instantiate(this.getItemSoundPrefab, this.transform.position, Quaternion.identity);
-                    UnityEngine.Object.Destroy(clone2, 5);
+                    GameObject clone = (GameObject)UnityEngine.Object.Instantiate(this.getItemSoundPrefab, this.transform.position, Quaternion.identity);
+                    UnityEngine.Object.Destroy(clone, 5);
                 }
             }
             Destroy(this.gameObject);
